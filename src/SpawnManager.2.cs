@@ -1,0 +1,615 @@
+using UnityEngine;
+
+[System.Serializable]
+public partial class SpawnManager : Pooling
+{
+	/// <summary>
+	/// Moves a finished block back to its pooled start slot, selected by kind (super or not,
+	/// destroyable, empty or shifting) and colour. It marks the block out of play, adds 1 to the
+	/// shared destroyCount, and clears the level's final block if this block is that block.
+	/// </summary>
+	public override void ReturnToPool()
+	{
+		// Objects not flagged as blocks are left untouched: nothing is moved, counted or cleared.
+		if (isBlock)
+		{
+			// Holder detection goes by the parent's name alone, so the block must have a parent
+			// here or reading .name throws. Only a parent named exactly "Rotator" or "Mover"
+			// counts as a holder.
+			if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+			{
+				// The block is detached from its holder early only when no final block is pending.
+				// When one is pending, the parent is kept so the final-block check further down
+				// can still see the holder and trigger the pause and spawn. Reparenting first in
+				// every case would skip that pause.
+				if (gameManager.GetComponent<GameManager>().finalBlock == null)
+				{
+					gameObject.transform.parent = ogParent;
+				}
+			}
+			
+			// The three groups below are destroyable, empty and shifting. A block that is not
+			// destroyable, not empty and not shifting matches none of them and is not returned or
+			// counted.
+			if (!isSuper)
+			{
+				if (isDestroyable && !isEmpty)
+				{
+					// Only the first true colour flag is used, in the order red, blue, yellow. A
+					// block with several colour flags is handled as the first one.
+					if (red)
+					{		
+						// The block is found by name in the pool's block array. The same index is
+						// then read from the matching start-position array, so the two arrays must
+						// line up and be the same length; a shorter position array throws. If no
+						// name matches, nothing happens, inPlay stays true and destroyCount is
+						// unchanged.
+						for (var i = 0; i < poolObject.GetComponent<SpawnManager>().redDestroyBlock.Length; i++)
+						{
+							// The loop does not stop at the first match. Two pool entries with
+							// this block's name would reposition it twice and add 2 to
+							// destroyCount.
+							if (gameObject.name == poolObject.GetComponent<SpawnManager>().redDestroyBlock[i].name)
+							{
+								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosRedDestroy[i];
+								
+								var angle = 0f;
+								var rot = gameObject.transform.rotation;
+								rot.z = angle;
+								gameObject.transform.rotation = rot;
+								
+								inPlay = false;
+								
+								// destroyCount lives on the pool object's SpawnManager, not on
+								// this block. It is shared by every returned block and goes up by
+								// exactly 1 for each matched entry.
+								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+								
+								// The final block is matched by name, not by reference, so any
+								// pooled block whose name equals the final block's name counts as
+								// the final block.
+								if (gameManager.GetComponent<GameManager>().finalBlock != null)
+								{
+									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+									{
+										// The parent is still the holder here because the early
+										// detach at the top is skipped while a final block exists.
+										// This is where the pause and the spawn request come from.
+										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+										{
+											// The coroutine runs on this component over later
+											// frames. Play pauses only when the last block leaves
+											// a rotating or moving holder.
+											StartCoroutine(GlobalPause());
+											poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+											// The detach from the holder happens after the pause
+											// and spawn request, so the holder test above saw the
+											// original parent.
+											gameObject.transform.parent = ogParent;
+										}
+										// The final block is cleared and the destroyed count reset
+										// to 0 whether or not it sat on a holder, so the next
+										// block starts a fresh count.
+										gameManager.GetComponent<GameManager>().finalBlock = null;
+										gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+									}
+								}
+							}
+						}
+					}
+					
+					else if (blue)
+					{
+						for (var j = 0; j < poolObject.GetComponent<SpawnManager>().blueDestroyBlock.Length; j++)
+						{
+							if (gameObject.name == poolObject.GetComponent<SpawnManager>().blueDestroyBlock[j].name)
+							{
+								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosBlueDestroy[j];
+								
+								var angl = 0f;
+								var ro = gameObject.transform.rotation;
+								ro.z = angl;
+								gameObject.transform.rotation = ro;
+								
+								inPlay = false;
+								
+								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+								
+								if (gameManager.GetComponent<GameManager>().finalBlock != null)
+								{
+									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+									{
+										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+										{
+											StartCoroutine(GlobalPause());
+											poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+											gameObject.transform.parent = ogParent;
+										}
+										gameManager.GetComponent<GameManager>().finalBlock = null;
+										gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+									}
+								}
+							}
+						}
+					}
+				
+					else if (yellow)
+					{
+						for (var k = 0; k < poolObject.GetComponent<SpawnManager>().yelDestroyBlock.Length; k++)
+						{
+							if (gameObject.name == poolObject.GetComponent<SpawnManager>().yelDestroyBlock[k].name)
+							{
+								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosYelDestroy[k];
+								
+								var ang = 0f;
+								var r = gameObject.transform.rotation;
+								r.z = ang;
+								gameObject.transform.rotation = r;
+								
+								inPlay = false;
+								
+								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+								
+								if (gameManager.GetComponent<GameManager>().finalBlock != null)
+								{
+									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+									{
+										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+										{
+											StartCoroutine(GlobalPause());
+											poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+											gameObject.transform.parent = ogParent;
+										}
+										gameManager.GetComponent<GameManager>().finalBlock = null;
+										gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+									}
+								}
+							}
+						}
+					}
+				}
+				else if (isEmpty)
+				{
+					// An empty block goes back to the same name-to-index lookup, using the
+					// empty-block arrays.
+					for (var l = 0; l < poolObject.GetComponent<SpawnManager>().emBlock.Length; l++)
+					{
+						if (gameObject.name == poolObject.GetComponent<SpawnManager>().emBlock[l].name)
+						{
+							gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosEmBlock[l];
+							
+							var ang3 = 0f;
+							var r3 = gameObject.transform.rotation;
+							r3.z = ang3;
+							gameObject.transform.rotation = r3;
+							
+							inPlay = false;
+							
+							// The empty state is rebuilt in full: the tag, both flags and the
+							// animator trigger. This way a block reused from the pool starts
+							// empty, not destroyable, whatever it became in play.
+							gameObject.GetComponent<Block>().timeToEmptyReset = false;
+							
+							gameObject.tag = "Empty";
+							gameObject.GetComponent<Block>().isEmpty = true;
+							gameObject.GetComponent<Block>().isDestroyable = false;
+							// The "empty" trigger must exist on this block's Animator controller.
+							gameObject.GetComponent<Animator>().SetTrigger("empty");
+							
+							poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+							
+							if (gameManager.GetComponent<GameManager>().finalBlock != null)
+							{
+								if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+								{
+									if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+									{
+										StartCoroutine(GlobalPause());
+										poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+										gameObject.transform.parent = ogParent;
+									}
+									gameManager.GetComponent<GameManager>().finalBlock = null;
+									gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+								}
+							}
+						}
+					}	
+				}
+				else if (isShifting)
+				{
+					if (red)
+					{
+						for (var m = 0; m < poolObject.GetComponent<SpawnManager>().redSwitchBlock.Length; m++)
+						{
+							if (gameObject.name == poolObject.GetComponent<SpawnManager>().redSwitchBlock[m].name)
+							{
+								// Pending SpecialSwitchBlocks invocations on the Block are
+								// cancelled before the colour is reset. Otherwise a queued switch
+								// could change the colour of the block after it has been pooled.
+								gameObject.GetComponent<Block>().CancelInvoke("SpecialSwitchBlocks");
+								
+								// The tag and the animator colour are set together so the gameplay
+								// tag and the visual colour agree. The trigger name built here is
+								// "ShiftToRed".
+								gameObject.tag = "RedBlock";
+								gameObject.GetComponent<Animator>().SetTrigger("ShiftTo" + "Red");
+								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosRedSwitch[m];
+								
+								var angl1 = 0f;
+								var r1 = gameObject.transform.rotation;
+								r1.z = angl1;
+								gameObject.transform.rotation = r1;
+							
+								inPlay = false;
+								
+								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+								
+								if (gameManager.GetComponent<GameManager>().finalBlock != null)
+								{
+									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+									{
+										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+										{
+											StartCoroutine(GlobalPause());
+											poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+											gameObject.transform.parent = ogParent;
+										}
+										gameManager.GetComponent<GameManager>().finalBlock = null;
+										gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+									}
+								}
+							}
+						}
+					}
+					
+					else if (blue)
+					{
+						for (var n = 0; n < poolObject.GetComponent<SpawnManager>().blueSwitchBlock.Length; n++)
+						{
+							if (gameObject.name == poolObject.GetComponent<SpawnManager>().blueSwitchBlock[n].name)
+							{
+								gameObject.GetComponent<Block>().CancelInvoke("SpecialSwitchBlocks");
+								
+								// The trigger name built here is "ShiftToBlue", and it is paired
+								// with the "BlueBlock" tag.
+								gameObject.tag = "BlueBlock";
+								gameObject.GetComponent<Animator>().SetTrigger("ShiftTo" + "Blue");
+								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosBlueSwitch[n];
+								
+								var angl2 = 0f;
+								var r2 = gameObject.transform.rotation;
+								r2.z = angl2;
+								gameObject.transform.rotation = r2;
+								
+								inPlay = false;
+								
+								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+								
+								if (gameManager.GetComponent<GameManager>().finalBlock != null)
+								{
+									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+									{
+										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+										{
+											StartCoroutine(GlobalPause());
+											poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+											gameObject.transform.parent = ogParent;
+										}
+										gameManager.GetComponent<GameManager>().finalBlock = null;
+										gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+									}
+								}
+							}
+						}
+					}
+				
+					else if (yellow)
+					{
+						for (var o = 0; o < poolObject.GetComponent<SpawnManager>().yelSwitchBlock.Length; o++)
+						{
+							if (gameObject.name == poolObject.GetComponent<SpawnManager>().yelSwitchBlock[o].name)
+							{
+								gameObject.GetComponent<Block>().CancelInvoke("SpecialSwitchBlocks");
+								
+								// The trigger name built here is "ShiftToYellow", and it is paired
+								// with the "YellowBlock" tag.
+								gameObject.tag = "YellowBlock";
+								gameObject.GetComponent<Animator>().SetTrigger("ShiftTo" + "Yellow");
+								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosYelSwitch[o];
+								
+								var angl3 = 0f;
+								var r3 = gameObject.transform.rotation;
+								r3.z = angl3;
+								gameObject.transform.rotation = r3;
+								
+								inPlay = false;
+								
+								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+								
+								if (gameManager.GetComponent<GameManager>().finalBlock != null)
+								{
+									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+									{
+										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+										{
+											StartCoroutine(GlobalPause());
+											poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+											gameObject.transform.parent = ogParent;
+										}
+										gameManager.GetComponent<GameManager>().finalBlock = null;
+										gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			else if (isSuper)
+			{
+				// Super blocks use a separate set of pool arrays (sup...) and their own start
+				// positions, but follow the same lookup and final-block rules as ordinary blocks.
+				if (isDestroyable && !isEmpty && isSuper)
+				{
+					if (red)
+					{		
+						for (var p = 0; p < poolObject.GetComponent<SpawnManager>().supRedDestroyBlock.Length; p++)
+						{
+							if (gameObject.name == poolObject.GetComponent<SpawnManager>().supRedDestroyBlock[p].name)
+							{
+								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupRedDestroy[p];
+								
+								var angl4 = 0f;
+								var r4 = gameObject.transform.rotation;
+								r4.z = angl4;
+								gameObject.transform.rotation = r4;
+								
+								inPlay = false;
+								
+								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+								
+								if (gameManager.GetComponent<GameManager>().finalBlock != null)
+								{
+									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+									{
+										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+										{
+											StartCoroutine(GlobalPause());
+											poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+											gameObject.transform.parent = ogParent;
+										}
+										gameManager.GetComponent<GameManager>().finalBlock = null;
+										gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+									}
+								}
+							}
+						}
+					}
+					
+					else if (blue)
+					{
+						for (var q = 0; q < poolObject.GetComponent<SpawnManager>().supBlueDestroyBlock.Length; q++)
+						{
+							if (gameObject.name == poolObject.GetComponent<SpawnManager>().supBlueDestroyBlock[q].name)
+							{
+								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupBlueDestroy[q];
+							
+								var angl5 = 0f;
+								var r5 = gameObject.transform.rotation;
+								r5.z = angl5;
+								gameObject.transform.rotation = r5;
+								
+								inPlay = false;
+								
+								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+								
+								if (gameManager.GetComponent<GameManager>().finalBlock != null)
+								{
+									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+									{
+										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+										{
+											StartCoroutine(GlobalPause());
+											poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+											gameObject.transform.parent = ogParent;
+										}
+										gameManager.GetComponent<GameManager>().finalBlock = null;
+										gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+									}
+								}
+							}
+						}
+					}
+				
+					else if (yellow)
+					{
+						for (var r = 0; r < poolObject.GetComponent<SpawnManager>().supYelDestroyBlock.Length; r++)
+						{
+							if (gameObject.name == poolObject.GetComponent<SpawnManager>().supYelDestroyBlock[r].name)
+							{
+								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupYelDestroy[r];
+							
+								var angl6 = 0f;
+								var r6 = gameObject.transform.rotation;
+								r6.z = angl6;
+								gameObject.transform.rotation = r6;
+								
+								inPlay = false;
+								
+								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+								
+								if (gameManager.GetComponent<GameManager>().finalBlock != null)
+								{
+									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+									{
+										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+										{
+											StartCoroutine(GlobalPause());
+											poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+											gameObject.transform.parent = ogParent;
+										}
+										gameManager.GetComponent<GameManager>().finalBlock = null;
+										gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+									}
+								}
+							}
+						}
+					}
+				}
+				else if (!isDestroyable && isEmpty && isSuper)
+				{
+					for (var s = 0; s < poolObject.GetComponent<SpawnManager>().supEmBlock.Length; s++)
+					{
+						if (gameObject.name == poolObject.GetComponent<SpawnManager>().supEmBlock[s].name)
+						{
+							gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupEmBlock[s];
+							
+							var angl7 = 0f;
+							var r7 = gameObject.transform.rotation;
+							r7.z = angl7;
+							gameObject.transform.rotation = r7;
+							
+							// As with ordinary empty blocks, every empty flag is restored so the
+							// pooled block is reused as empty.
+							gameObject.GetComponent<Block>().timeToEmptyReset = false;
+								
+							gameObject.tag = "Empty";
+							gameObject.GetComponent<Block>().isEmpty = true;
+							gameObject.GetComponent<Block>().isDestroyable = false;
+							gameObject.GetComponent<Animator>().SetTrigger("empty");
+							
+							inPlay = false;
+							
+							poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+							
+							if (gameManager.GetComponent<GameManager>().finalBlock != null)
+							{
+								if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+								{
+									if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+									{
+										StartCoroutine(GlobalPause());
+										poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+										gameObject.transform.parent = ogParent;
+									}
+									gameManager.GetComponent<GameManager>().finalBlock = null;
+									gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+								}
+							}
+						}
+					}	
+				}
+				else if (isShifting && isSuper)
+				{
+					if (red)
+					{
+						for (var t = 0; t < poolObject.GetComponent<SpawnManager>().supRedSwitchBlock.Length; t++)
+						{
+							if (gameObject.name == poolObject.GetComponent<SpawnManager>().supRedSwitchBlock[t].name)
+							{
+								// Queued colour switches are cancelled first, as for ordinary
+								// shifting blocks.
+								gameObject.GetComponent<Block>().CancelInvoke("SpecialSwitchBlocks");
+							
+								gameObject.tag = "RedBlock";
+								// Super blocks use the "SuperShiftTo" triggers, so the Animator
+								// needs "SuperShiftToRed", "SuperShiftToBlue" and
+								// "SuperShiftToYellow" in addition to the ordinary ones.
+								gameObject.GetComponent<Animator>().SetTrigger("SuperShiftTo" + "Red");
+								
+								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupRedSwitch[t];
+								
+								inPlay = false;
+								
+								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+								
+								if (gameManager.GetComponent<GameManager>().finalBlock != null)
+								{
+									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+									{
+										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+										{
+											StartCoroutine(GlobalPause());
+											poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+											gameObject.transform.parent = ogParent;
+										}
+										gameManager.GetComponent<GameManager>().finalBlock = null;
+										gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+									}
+								}
+							}
+						}
+					}
+					
+					else if (blue)
+					{
+						for (var u = 0; u < poolObject.GetComponent<SpawnManager>().supBlueSwitchBlock.Length; u++)
+						{
+							if (gameObject.name == poolObject.GetComponent<SpawnManager>().supBlueSwitchBlock[u].name)
+							{
+								gameObject.GetComponent<Block>().CancelInvoke("SpecialSwitchBlocks");
+								 
+								gameObject.tag = "BlueBlock";
+								gameObject.GetComponent<Animator>().SetTrigger("SuperShiftTo" + "Blue");
+								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupBlueSwitch[u];
+								
+								inPlay = false;
+								
+								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+								
+								if (gameManager.GetComponent<GameManager>().finalBlock != null)
+								{
+									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+									{
+										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+										{
+											StartCoroutine(GlobalPause());
+											poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+											gameObject.transform.parent = ogParent;
+										}
+										gameManager.GetComponent<GameManager>().finalBlock = null;
+										gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+									}
+								}
+							}
+						}
+					}
+				
+					else if (yellow)
+					{
+						for (var v = 0; v < poolObject.GetComponent<SpawnManager>().supYelSwitchBlock.Length; v++)
+						{
+							if (gameObject.name == poolObject.GetComponent<SpawnManager>().supYelSwitchBlock[v].name)
+							{
+								gameObject.GetComponent<Block>().CancelInvoke("SpecialSwitchBlocks");
+							 
+								gameObject.tag = "YellowBlock";
+								gameObject.GetComponent<Animator>().SetTrigger("SuperShiftTo" + "Yellow");
+								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupYelSwitch[v];
+								
+								inPlay = false;
+								
+								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
+								
+								if (gameManager.GetComponent<GameManager>().finalBlock != null)
+								{
+									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
+									{
+										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
+										{
+											StartCoroutine(GlobalPause());
+											poolObject.GetComponent<SpawnManager>().timeToSpawn = true;
+											gameObject.transform.parent = ogParent;
+										}
+										gameManager.GetComponent<GameManager>().finalBlock = null;
+										gameManager.GetComponent<GameManager>().currentDestroyed = 0;
+									}
+								}
+							}
+						}
+					}	
+				}
+			}
+		}	
+	}
+}
