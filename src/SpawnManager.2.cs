@@ -3,6 +3,40 @@ using UnityEngine;
 [System.Serializable]
 public partial class SpawnManager : Pooling
 {
+	// The pool object's blocks, and their start positions at the same indices.
+	public GameObject[] redDestroyBlock;
+	public GameObject[] blueDestroyBlock;
+	public GameObject[] yelDestroyBlock;
+	public GameObject[] emBlock;
+	public GameObject[] redSwitchBlock;
+	public GameObject[] blueSwitchBlock;
+	public GameObject[] yelSwitchBlock;
+	public GameObject[] supRedDestroyBlock;
+	public GameObject[] supBlueDestroyBlock;
+	public GameObject[] supYelDestroyBlock;
+	public GameObject[] supEmBlock;
+	public GameObject[] supRedSwitchBlock;
+	public GameObject[] supBlueSwitchBlock;
+	public GameObject[] supYelSwitchBlock;
+
+	public Vector3[] startPosRedDestroy;
+	public Vector3[] startPosBlueDestroy;
+	public Vector3[] startPosYelDestroy;
+	public Vector3[] startPosEmBlock;
+	public Vector3[] startPosRedSwitch;
+	public Vector3[] startPosBlueSwitch;
+	public Vector3[] startPosYelSwitch;
+	public Vector3[] startPosSupRedDestroy;
+	public Vector3[] startPosSupBlueDestroy;
+	public Vector3[] startPosSupYelDestroy;
+	public Vector3[] startPosSupEmBlock;
+	public Vector3[] startPosSupRedSwitch;
+	public Vector3[] startPosSupBlueSwitch;
+	public Vector3[] startPosSupYelSwitch;
+
+	public int destroyCount;
+	public bool timeToSpawn;
+
 	/// <summary>
 	/// Moves a finished block back to its pooled start slot, selected by kind (super or not,
 	/// destroyable, empty or shifting) and colour. It marks the block out of play, adds 1 to the

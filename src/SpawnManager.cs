@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public partial class SpawnManager : MonoBehaviour 
+public partial class SpawnManager : Pooling
 {
     /// <summary>
     /// Coroutine; callers must yield on it to actually wait 0.5 seconds.
