@@ -52,11 +52,11 @@ public partial class SpawnManager : Pooling
 			// counts as a holder.
 			if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
 			{
-				// The block is detached from its holder early only when no final block is pending.
-				// When one is pending, the parent is kept so the final-block check further down
-				// can still see the holder and trigger the pause and spawn. Reparenting first in
-				// every case would skip that pause.
-				if (gameManager.GetComponent<GameManager>().finalBlock == null)
+				// The block is detached from its holder early unless it is the pending final block
+				// (matched by name, as below). That block keeps its parent so the final-block check
+				// further down can still see the holder and trigger the pause and spawn. Reparenting
+				// first in every case would skip that pause.
+				if (gameManager.GetComponent<GameManager>().finalBlock == null || gameObject.name != gameManager.GetComponent<GameManager>().finalBlock.name)
 				{
 					gameObject.transform.parent = ogParent;
 				}
@@ -107,7 +107,7 @@ public partial class SpawnManager : Pooling
 									if (gameObject.name == gameManager.GetComponent<GameManager>().finalBlock.name) 
 									{
 										// The parent is still the holder here because the early
-										// detach at the top is skipped while a final block exists.
+										// detach at the top is skipped for the final block.
 										// This is where the pause and the spawn request come from.
 										if (gameObject.transform.parent.name == "Rotator" || gameObject.transform.parent.name == "Mover")
 										{
@@ -553,6 +553,11 @@ public partial class SpawnManager : Pooling
 								
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupRedSwitch[t];
 								
+								var angl8 = 0f;
+								var r8 = gameObject.transform.rotation;
+								r8.z = angl8;
+								gameObject.transform.rotation = r8;
+								
 								inPlay = false;
 								
 								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
@@ -587,6 +592,11 @@ public partial class SpawnManager : Pooling
 								gameObject.GetComponent<Animator>().SetTrigger("SuperShiftTo" + "Blue");
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupBlueSwitch[u];
 								
+								var angl9 = 0f;
+								var r9 = gameObject.transform.rotation;
+								r9.z = angl9;
+								gameObject.transform.rotation = r9;
+								
 								inPlay = false;
 								
 								poolObject.GetComponent<SpawnManager>().destroyCount = poolObject.GetComponent<SpawnManager>().destroyCount + 1;
@@ -620,6 +630,11 @@ public partial class SpawnManager : Pooling
 								gameObject.tag = "YellowBlock";
 								gameObject.GetComponent<Animator>().SetTrigger("SuperShiftTo" + "Yellow");
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupYelSwitch[v];
+								
+								var angl10 = 0f;
+								var r10 = gameObject.transform.rotation;
+								r10.z = angl10;
+								gameObject.transform.rotation = r10;
 								
 								inPlay = false;
 								

@@ -190,6 +190,16 @@ public class SpawnManagerTests
 		onHolder.ReturnToPool();
 		Assert.Same(blocks, onHolder.transform.parent);
 		Assert.False(pool.timeToSpawn);
+
+		// A block on a holder while another block is the pending final block leaves the holder too.
+		var other = MakeBlock("Other", new GameObject("Rotator").transform);
+		other.isDestroyable = other.yellow = true;
+		pool.yelDestroyBlock = new[] { other.gameObject };
+		gameManager.finalBlock = final.gameObject;
+		other.ReturnToPool();
+		Assert.Same(blocks, other.transform.parent);
+		Assert.Same(final.gameObject, gameManager.finalBlock);
+		Assert.False(pool.timeToSpawn);
 	}
 
 	[Fact]
