@@ -87,10 +87,9 @@ public partial class SpawnManager : Pooling
 							{
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosRedDestroy[i];
 								
-								var angle = 0f;
-								var rot = gameObject.transform.rotation;
-								rot.z = angle;
-								gameObject.transform.rotation = rot;
+								var rotation = gameObject.transform.rotation;
+								rotation.z = 0f;
+								gameObject.transform.rotation = rotation;
 								
 								inPlay = false;
 								
@@ -140,10 +139,9 @@ public partial class SpawnManager : Pooling
 							{
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosBlueDestroy[j];
 								
-								var angl = 0f;
-								var ro = gameObject.transform.rotation;
-								ro.z = angl;
-								gameObject.transform.rotation = ro;
+								var rotation = gameObject.transform.rotation;
+								rotation.z = 0f;
+								gameObject.transform.rotation = rotation;
 								
 								inPlay = false;
 								
@@ -175,10 +173,9 @@ public partial class SpawnManager : Pooling
 							{
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosYelDestroy[k];
 								
-								var ang = 0f;
-								var r = gameObject.transform.rotation;
-								r.z = ang;
-								gameObject.transform.rotation = r;
+								var rotation = gameObject.transform.rotation;
+								rotation.z = 0f;
+								gameObject.transform.rotation = rotation;
 								
 								inPlay = false;
 								
@@ -212,10 +209,9 @@ public partial class SpawnManager : Pooling
 						{
 							gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosEmBlock[l];
 							
-							var ang3 = 0f;
-							var r3 = gameObject.transform.rotation;
-							r3.z = ang3;
-							gameObject.transform.rotation = r3;
+							var rotation = gameObject.transform.rotation;
+							rotation.z = 0f;
+							gameObject.transform.rotation = rotation;
 							
 							inPlay = false;
 							
@@ -269,10 +265,9 @@ public partial class SpawnManager : Pooling
 								gameObject.GetComponent<Animator>().SetTrigger("ShiftTo" + "Red");
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosRedSwitch[m];
 								
-								var angl1 = 0f;
-								var r1 = gameObject.transform.rotation;
-								r1.z = angl1;
-								gameObject.transform.rotation = r1;
+								var rotation = gameObject.transform.rotation;
+								rotation.z = 0f;
+								gameObject.transform.rotation = rotation;
 							
 								inPlay = false;
 								
@@ -310,10 +305,9 @@ public partial class SpawnManager : Pooling
 								gameObject.GetComponent<Animator>().SetTrigger("ShiftTo" + "Blue");
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosBlueSwitch[n];
 								
-								var angl2 = 0f;
-								var r2 = gameObject.transform.rotation;
-								r2.z = angl2;
-								gameObject.transform.rotation = r2;
+								var rotation = gameObject.transform.rotation;
+								rotation.z = 0f;
+								gameObject.transform.rotation = rotation;
 								
 								inPlay = false;
 								
@@ -351,10 +345,9 @@ public partial class SpawnManager : Pooling
 								gameObject.GetComponent<Animator>().SetTrigger("ShiftTo" + "Yellow");
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosYelSwitch[o];
 								
-								var angl3 = 0f;
-								var r3 = gameObject.transform.rotation;
-								r3.z = angl3;
-								gameObject.transform.rotation = r3;
+								var rotation = gameObject.transform.rotation;
+								rotation.z = 0f;
+								gameObject.transform.rotation = rotation;
 								
 								inPlay = false;
 								
@@ -393,10 +386,9 @@ public partial class SpawnManager : Pooling
 							{
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupRedDestroy[p];
 								
-								var angl4 = 0f;
-								var r4 = gameObject.transform.rotation;
-								r4.z = angl4;
-								gameObject.transform.rotation = r4;
+								var rotation = gameObject.transform.rotation;
+								rotation.z = 0f;
+								gameObject.transform.rotation = rotation;
 								
 								inPlay = false;
 								
@@ -428,10 +420,9 @@ public partial class SpawnManager : Pooling
 							{
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupBlueDestroy[q];
 							
-								var angl5 = 0f;
-								var r5 = gameObject.transform.rotation;
-								r5.z = angl5;
-								gameObject.transform.rotation = r5;
+								var rotation = gameObject.transform.rotation;
+								rotation.z = 0f;
+								gameObject.transform.rotation = rotation;
 								
 								inPlay = false;
 								
@@ -463,10 +454,9 @@ public partial class SpawnManager : Pooling
 							{
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupYelDestroy[r];
 							
-								var angl6 = 0f;
-								var r6 = gameObject.transform.rotation;
-								r6.z = angl6;
-								gameObject.transform.rotation = r6;
+								var rotation = gameObject.transform.rotation;
+								rotation.z = 0f;
+								gameObject.transform.rotation = rotation;
 								
 								inPlay = false;
 								
@@ -498,10 +488,9 @@ public partial class SpawnManager : Pooling
 						{
 							gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupEmBlock[s];
 							
-							var angl7 = 0f;
-							var r7 = gameObject.transform.rotation;
-							r7.z = angl7;
-							gameObject.transform.rotation = r7;
+							var rotation = gameObject.transform.rotation;
+							rotation.z = 0f;
+							gameObject.transform.rotation = rotation;
 							
 							// As with ordinary empty blocks, every empty flag is restored so the
 							// pooled block is reused as empty.
@@ -553,10 +542,9 @@ public partial class SpawnManager : Pooling
 								
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupRedSwitch[t];
 								
-								var angl8 = 0f;
-								var r8 = gameObject.transform.rotation;
-								r8.z = angl8;
-								gameObject.transform.rotation = r8;
+								var rotation = gameObject.transform.rotation;
+								rotation.z = 0f;
+								gameObject.transform.rotation = rotation;
 								
 								inPlay = false;
 								
@@ -592,10 +580,9 @@ public partial class SpawnManager : Pooling
 								gameObject.GetComponent<Animator>().SetTrigger("SuperShiftTo" + "Blue");
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupBlueSwitch[u];
 								
-								var angl9 = 0f;
-								var r9 = gameObject.transform.rotation;
-								r9.z = angl9;
-								gameObject.transform.rotation = r9;
+								var rotation = gameObject.transform.rotation;
+								rotation.z = 0f;
+								gameObject.transform.rotation = rotation;
 								
 								inPlay = false;
 								
@@ -631,10 +618,9 @@ public partial class SpawnManager : Pooling
 								gameObject.GetComponent<Animator>().SetTrigger("SuperShiftTo" + "Yellow");
 								gameObject.transform.position = poolObject.GetComponent<SpawnManager>().startPosSupYelSwitch[v];
 								
-								var angl10 = 0f;
-								var r10 = gameObject.transform.rotation;
-								r10.z = angl10;
-								gameObject.transform.rotation = r10;
+								var rotation = gameObject.transform.rotation;
+								rotation.z = 0f;
+								gameObject.transform.rotation = rotation;
 								
 								inPlay = false;
 								
